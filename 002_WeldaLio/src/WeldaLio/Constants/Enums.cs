@@ -174,4 +174,29 @@ namespace WeldaLio.Constants
         CannotRenew = 14,
     }
 
+    // Summary:
+    //     Represents success or failure result of license validation on a client.
+    public enum ClientLicenseValidationResponseCode
+    {
+        // Summary:
+        //     Success.
+        Ok = 0,
+        //
+        // Summary:
+        //     Invalid data.
+        WrongRequest = 1,
+        //
+        // Summary:
+        //     Wrong license code.
+        WrongLicenseCode = 2,
+        //
+        // Summary:
+        //     License is blocked.
+        LicenseIsBlocked = 3,
+        //
+        // Summary:
+        //     Server error.
+        CannotValidate = 4,
+    }
+
 }
