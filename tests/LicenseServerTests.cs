@@ -51,6 +51,7 @@ public class LicenseServerTests : IDisposable
         var proxy = new ProxySettings { ProxyType = ProxyType.Custom, Host = new ProxyHost { Address = "127.0.0.1", Port = new Uri(ClosedPortUrl()).Port } };
 
         Assert.False(FetchServices(proxy, _server.Url));
+        Assert.Equal(new Uri("http://127.0.0.1:" + proxy.Host.Port), proxy.Host.Uri);
     }
 
     [Fact]

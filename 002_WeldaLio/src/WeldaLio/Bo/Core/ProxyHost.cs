@@ -31,8 +31,8 @@ namespace WeldaLio.Bo.Core
 
         public Uri Uri
         {
-            // Builds a new Uri on each read; throws when Address is empty or not a valid host.
-            get { return new Uri(WebAddress); }
+            // Builds a new http Uri on each read; throws when Address is empty or not a valid host.
+            get { return new Uri("http://" + WebAddress); }
         }
 
         /// <summary>
