@@ -32,14 +32,14 @@ internal sealed class LicenseValidator
             return null;
         }
 
-        var helper = new BindingsProvider();
+        var bindingsProvider = new BindingsProvider();
 
         LicenseValidationResponse response;
         SymmetricKey aes;
         LocalRegistration registration;
 
-        var pb = helper.GetPlatformBindings(_ops.PlatformType);
-        LocalRegistrationStore locLog;
+        var pb = bindingsProvider.GetPlatformBindings(_ops.PlatformType);
+        LocalRegistrationStore registrationStore;
 
         var request = new LicenseValidationRequest
         {
@@ -61,17 +61,17 @@ internal sealed class LicenseValidator
         }
 
         response = (LicenseValidationResponse)typedResponse;
-        locLog = new LocalRegistrationStore(_ops.PlatformType, _ops.Version);
+        registrationStore = new LocalRegistrationStore(_ops.PlatformType, _ops.Version);
 
         // The registration is rewritten only when one loads for the current bindings and its
         // license info differs from the server's; a missing or mismatched registration is left as
         // is and no new one is created.
-        if (locLog.TryLoadRegistration(aes, pb, out registration) && !registration.LicenseInfo.Equals(response.LicenseInfo))
+        if (registrationStore.TryLoadRegistration(aes, pb, out registration) && !registration.LicenseInfo.Equals(response.LicenseInfo))
         {
             registration.LicenseInfo = response.LicenseInfo;
             registration.ClientResponseCode = ResponseCodeConverter.GetXmlResponse(response.ResponseCode);
             // The save result is ignored, so a failed write still returns the server's answer.
-            locLog.SaveRegistration(aes, registration);
+            registrationStore.SaveRegistration(aes, registration);
         }
         return GetLocalResponse(response);
     }
