@@ -12,7 +12,7 @@ using WeldaLio.Bo.Core;
 internal sealed class HttpClientWrapper
 {
     private readonly ProxySettings _proxy;
-    private string _buString;
+    private string _baseUrl;
     private byte[] _responseData;
     private string _responseCharSet;
 
@@ -21,9 +21,9 @@ internal sealed class HttpClientWrapper
         _proxy = proxy;
     }
 
-    public void ChangeBuString(string url)
+    public void ChangeBaseUrl(string url)
     {
-        _buString = url;
+        _baseUrl = url;
     }
 
     /// <summary>
@@ -34,7 +34,7 @@ internal sealed class HttpClientWrapper
     {
         IWebProxy webProxy = _proxy.ToWebProxy();
         var handler = new HttpClientHandler { Proxy = webProxy, UseProxy = webProxy != null };
-        var url = string.IsNullOrEmpty(page) ? _buString : string.Format("{0}/{1}", _buString.TrimEnd('/'), page.TrimStart('/'));
+        var url = string.IsNullOrEmpty(page) ? _baseUrl : string.Format("{0}/{1}", _baseUrl.TrimEnd('/'), page.TrimStart('/'));
 
         try
         {

@@ -12,7 +12,7 @@ internal static class PacketCodec
 {
     private const int HeaderLength = 24;
 
-    public static byte[] GetLocation(RequestType requestType, byte[] key, byte[] body, Guid version)
+    public static byte[] GetPacket(RequestType requestType, byte[] key, byte[] body, Guid version)
     {
         using (var stream = new MemoryStream())
         {

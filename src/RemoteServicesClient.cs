@@ -20,15 +20,15 @@ internal sealed class RemoteServicesClient
     }
 
     /// <summary>
-    /// Fetches the remote service list from the first base path that answers and saves it encrypted
-    /// with aesKey; returns false if every path fails or any decode step fails.
+    /// Fetches the remote service list from the first base URL that answers and saves it encrypted
+    /// with aesKey; returns false if every URL fails or any decode step fails.
     /// </summary>
-    public bool TryGetRemoteServices(string[] buPaths, RsaPublicKey publicKey, SymmetricKey aesKey, Guid version)
+    public bool TryGetRemoteServices(string[] baseUrls, RsaPublicKey publicKey, SymmetricKey aesKey, Guid version)
     {
         // A fresh RSA key pair per call lets the server wrap its reply key for this client only.
         RsaKey rsaKey = RsaService.CreateRsaKey();
         SymmetricKey tempAes;
-        byte[] encryptedXml;
+        byte[] reply;
         var newPublic = rsaKey.ToPublicKey();
 
         var oRequest = new RequestBase
@@ -52,26 +52,26 @@ internal sealed class RemoteServicesClient
             publicKey
             );
 
-        byte[] location = PacketCodec.GetLocation(
+        byte[] packet = PacketCodec.GetPacket(
             RequestType.GetRemoteServices,
             encryptedKey,
             serializedRequest,
             version
             );
 
-        encryptedXml = null;
+        reply = null;
 
-        // Paths are tried in order and the loop stops at the first success; an empty array leaves
-        // encryptedXml null.
-        foreach (string buPath in buPaths)
+        // URLs are tried in order and the loop stops at the first success; an empty array leaves
+        // reply null.
+        foreach (string baseUrl in baseUrls)
         {
-            if (CommunicateWithUrl(buPath, location, out encryptedXml))
+            if (CommunicateWithUrl(baseUrl, packet, out reply))
             {
                 break;
             }
         }
 
-        if (encryptedXml == null)
+        if (reply == null)
         {
             return false;
         }
@@ -79,7 +79,7 @@ internal sealed class RemoteServicesClient
         byte[] encryptedKeyResponse;
         byte[] encryptedResponse;
 
-        if (!PacketCodec.GetParts(RequestType.GetRemoteServices, encryptedXml, out encryptedKeyResponse, out encryptedResponse))
+        if (!PacketCodec.GetParts(RequestType.GetRemoteServices, reply, out encryptedKeyResponse, out encryptedResponse))
         {
             return false;
         }
@@ -116,29 +116,27 @@ internal sealed class RemoteServicesClient
     }
 
     /// <summary>
-    /// Posts the packet as a Base64 form value named after the request type; the parameter holds
-    /// the whole packet, not just a key.
+    /// Posts the packet as a Base64 form value named after the request type.
     /// </summary>
-    private bool CommunicateWithUrl(string url, byte[] encryptedKey, out byte[] outReader)
+    private bool CommunicateWithUrl(string url, byte[] packet, out byte[] reply)
     {
-        outReader = null;
+        reply = null;
 
-        var webTasks = new HttpClientWrapper(_proxy);
-        webTasks.ChangeBuString(url);
+        var httpClient = new HttpClientWrapper(_proxy);
+        httpClient.ChangeBaseUrl(url);
 
-        var qResult = new List<KeyValuePair<string, string>>();
+        var formValues = new List<KeyValuePair<string, string>>();
 
-        qResult.Add(new KeyValuePair<string, string>(RequestType.GetRemoteServices.ToString(), System.Convert.ToBase64String(encryptedKey)));
+        formValues.Add(new KeyValuePair<string, string>(RequestType.GetRemoteServices.ToString(), System.Convert.ToBase64String(packet)));
 
-        if (!webTasks.PostRequestToServer(qResult, ResourceLookup.GetString(-524241189)))
+        if (!httpClient.PostRequestToServer(formValues, ResourceLookup.GetString(-524241189)))
         {
             return false;
         }
 
         Encoding outEncoding;
 
-        // The response is read with a limit of 65536, passed as given.
-        if (!webTasks.ReadPostResponse(65536, out outReader, out outEncoding))
+        if (!httpClient.ReadPostResponse(65536, out reply, out outEncoding))
         {
             return false;
         }

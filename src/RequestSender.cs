@@ -29,9 +29,9 @@ internal sealed class RequestSender
     {
         response = null;
 
-        string[] buPaths;
+        string[] baseUrls;
 
-        if (!new ServiceRegistry(_platformType, version).TryLoad(aes, out buPaths))
+        if (!new ServiceRegistry(_platformType, version).TryLoad(aes, out baseUrls))
         {
             return false;
         }
@@ -39,25 +39,25 @@ internal sealed class RequestSender
         // As for the service list, the request goes with a one-off AES key wrapped with the server's key.
         SymmetricKey tempAes = new KeyGenerator().CreateAesKey();
 
-        byte[] location = PacketCodec.GetLocation(
+        byte[] packet = PacketCodec.GetPacket(
             requestType,
             KeyWrapper.Encrypt(tempAes, serverKey),
             EnvelopeCodec.Serialize(requestType, request, tempAes),
             version
             );
 
-        var qResult = new List<KeyValuePair<string, string>>();
-        qResult.Add(new KeyValuePair<string, string>(requestType.ToString(), Convert.ToBase64String(location)));
+        var formValues = new List<KeyValuePair<string, string>>();
+        formValues.Add(new KeyValuePair<string, string>(requestType.ToString(), Convert.ToBase64String(packet)));
 
-        foreach (string buPath in buPaths)
+        foreach (string baseUrl in baseUrls)
         {
-            var webTasks = new HttpClientWrapper(_proxy);
-            webTasks.ChangeBuString(buPath);
+            var httpClient = new HttpClientWrapper(_proxy);
+            httpClient.ChangeBaseUrl(baseUrl);
 
             byte[] reply;
             Encoding outEncoding;
 
-            if (webTasks.PostRequestToServer(qResult, ResourceLookup.GetString(-524241189)) && webTasks.ReadPostResponse(65536, out reply, out outEncoding))
+            if (httpClient.PostRequestToServer(formValues, ResourceLookup.GetString(-524241189)) && httpClient.ReadPostResponse(65536, out reply, out outEncoding))
             {
                 byte[] keyPart;
                 byte[] body;

@@ -112,7 +112,7 @@ internal sealed class LicenseServer
                     LicenseInfo = new LicenseInfo()
                 };
 
-                return PacketCodec.GetLocation(type, new byte[0], EnvelopeCodec.Serialize(type, refusal, _projectKey), Guid.Empty);
+                return PacketCodec.GetPacket(type, new byte[0], EnvelopeCodec.Serialize(type, refusal, _projectKey), Guid.Empty);
             }
 
             object requestKey;
@@ -126,7 +126,7 @@ internal sealed class LicenseServer
             var replyKey = new KeyGenerator().CreateAesKey();
             var response = new RemoteServicesResponse { RemoteServices = new[] { Url } };
 
-            return PacketCodec.GetLocation(type, KeyWrapper.Encrypt(replyKey, servicesRequest.ClientRsaPublicKey), EnvelopeCodec.Serialize(type, response, replyKey), Guid.Empty);
+            return PacketCodec.GetPacket(type, KeyWrapper.Encrypt(replyKey, servicesRequest.ClientRsaPublicKey), EnvelopeCodec.Serialize(type, response, replyKey), Guid.Empty);
         }
 
         return null;

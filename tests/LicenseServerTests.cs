@@ -57,7 +57,7 @@ public class LicenseServerTests : IDisposable
     [Fact]
     public void PacketsAndKeysMeantForOthersAreRefused()
     {
-        byte[] packet = PacketCodec.GetLocation(RequestType.GetRemoteServices, new byte[] { 1, 2 }, new byte[] { 3 }, Guid.NewGuid());
+        byte[] packet = PacketCodec.GetPacket(RequestType.GetRemoteServices, new byte[] { 1, 2 }, new byte[] { 3 }, Guid.NewGuid());
         byte[] key;
         byte[] body;
         object aes;
@@ -102,9 +102,9 @@ public class LicenseServerTests : IDisposable
         Assert.Equal(oldInfo, registration.LicenseInfo);
     }
 
-    private bool FetchServices(ProxySettings proxy, params string[] buPaths)
+    private bool FetchServices(ProxySettings proxy, params string[] baseUrls)
     {
-        return new RemoteServicesClient(_ops.PlatformType, proxy).TryGetRemoteServices(buPaths, _serverKey, _aes, _ops.Version);
+        return new RemoteServicesClient(_ops.PlatformType, proxy).TryGetRemoteServices(baseUrls, _serverKey, _aes, _ops.Version);
     }
 
     private LocalRegistration ValidateBeside(LocalRegistration registration)
