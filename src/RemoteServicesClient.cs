@@ -127,7 +127,7 @@ internal sealed class RemoteServicesClient
 
         var formValues = new List<KeyValuePair<string, string>>();
 
-        formValues.Add(new KeyValuePair<string, string>(RequestType.GetRemoteServices.ToString(), System.Convert.ToBase64String(packet)));
+        formValues.Add(new KeyValuePair<string, string>(RequestType.GetRemoteServices.ToString(), Convert.ToBase64String(packet)));
 
         if (!httpClient.PostRequestToServer(formValues, ResourceLookup.GetString(-524241189)))
         {

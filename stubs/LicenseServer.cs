@@ -78,7 +78,7 @@ internal sealed class LicenseServer
 
             if (reply == null)
             {
-                context.Response.StatusCode = 400;
+                context.Response.StatusCode = (int)HttpStatusCode.BadRequest;
             }
             else
             {
